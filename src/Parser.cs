@@ -28,7 +28,8 @@ namespace GlobeSpotterAPI
 
         public static bool xml2Bool(XmlNode node)
         {
-            return "true".Equals(xml2String(node));
+            XmlNode value = Value(node);
+            return value != null && value.Name == "true";
         }
 
         public static double xml2Double(XmlNode node)

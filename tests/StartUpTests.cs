@@ -22,7 +22,7 @@ namespace PanoramaViewerApi.Tests
             API api = Start.Api(out client);
 
             Assert.Equal(new[] { "OnComponentReady", "OnAPIReady", "OnViewerAdded", "OnOpenImageResult" }, client.Names);
-            Assert.Contains(Start.Flash(api).Requests, x => x.Contains("<invoke name=\"setUserNamePassword\" returntype=\"xml\"><arguments><string>user</string><string>secret</string></arguments></invoke>"));
+            Assert.Contains(Start.Flash(api).Requests, x => x == Start.Request("setUserNamePassword", "<string>user</string><string>secret</string>"));
             Assert.True(api.GetAPIReadyState());
             Assert.Equal(new object[] { 1u }, client.Last("OnViewerAdded"));
         }

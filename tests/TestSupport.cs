@@ -56,6 +56,12 @@ namespace PanoramaViewerApi.Tests
             return api._aapi.flash;
         }
 
+        /// <summary> A request to the viewer, as the viewer receives it. </summary>
+        public static string Request(string name, string arguments = "")
+        {
+            return "<invoke name=\"" + name + "\" returntype=\"xml\"><arguments>" + arguments + "</arguments></invoke>";
+        }
+
         public static XmlNode Xml(string xml)
         {
             XmlDocument document = new XmlDocument();
