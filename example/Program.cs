@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -73,6 +74,7 @@ namespace ViewerExample
         public override void OnEntityDataChanged(uint entityID, EntityData data) { Log("OnEntityDataChanged", entityID, data); }
         public override void OnEntityFocusChanged(int entityID, EntityData data) { Log("OnEntityFocusChanged", entityID, data); }
         public override void OnFocusPointChanged(double x, double y, double z) { Log("OnFocusPointChanged", x, y, z); }
+        public override void OnWfsFeatureClicked(Dictionary<string, string> feature) { Log("OnWfsFeatureClicked", feature); }
         public override void OnViewerAdded(uint viewerID) { Log("OnViewerAdded", viewerID); }
         public override void OnViewerRemoved(uint viewerID) { Log("OnViewerRemoved", viewerID); }
         public override void OnViewerWindowResized(uint viewerID, uint w, uint h) { Log("OnViewerWindowResized", viewerID, w, h); }

@@ -70,6 +70,11 @@ namespace GlobeSpotterAPI
                     case "hst_viewerRemoved":       client.OnViewerRemoved(Parser.xml2Uint(argList[0])); break;
                     case "hst_viewerActive":        client.OnViewerActive(Parser.xml2Uint(argList[0])); break;
                     case "hst_viewerInactive":      client.OnViewerInactive(Parser.xml2Uint(argList[0])); break;
+                    case "hst_viewerWindowResized": client.OnViewerWindowResized(Parser.xml2Uint(argList[0]), Parser.xml2Uint(argList[1]), Parser.xml2Uint(argList[2])); break;
+                    case "hst_viewerWindowMoved":   client.OnViewerWindowMoved(Parser.xml2Uint(argList[0]), Parser.xml2Int(argList[1]), Parser.xml2Int(argList[2])); break;
+                    case "hst_viewerWindowMaximized": client.OnViewerWindowMaximized(Parser.xml2Uint(argList[0]), Parser.xml2Uint(argList[1]), Parser.xml2Uint(argList[2])); break;
+                    case "hst_viewerWindowRestored": client.OnViewerWindowRestored(Parser.xml2Uint(argList[0]), Parser.xml2Int(argList[1]), Parser.xml2Int(argList[2]),
+                                                                                   Parser.xml2Uint(argList[3]), Parser.xml2Uint(argList[4])); break;
                     case "hst_maxViewers":          client.OnMaxViewers(Parser.xml2Uint(argList[0])); break;
                     case "hst_measurementCanceled": client.OnMeasurementCanceled(Parser.xml2Uint(argList[0])); break;
                     case "hst_measurementModeChanged":  client.OnMeasurementModeChanged(Parser.xml2Uint(argList[0])); break;

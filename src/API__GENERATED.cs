@@ -582,15 +582,11 @@ public partial class API {
 				"getViewerRotationButtonsVisible", 
 				new Func<XmlNode,bool>(Parser.xml2Bool)
 			);
-		/// <summary>
-		/// This setter is declared with TN.NUM, while SetViewerRotationButtonsVisible sends the
-		/// output of XMLUtil.bool2STR.
-		/// </summary>
 		static readonly FlashFunction<object> fSetViewerRotationButtonsVisible  =
 			new FlashFunction<object> ( 
 				"setViewerRotationButtonsVisible", 
 				Parser.VOID,
-				TN.NUM
+				TN.BOOL
 			);
 		static readonly FlashFunction<double> fGetViewerOverlayAlpha  =
 			new FlashFunction<double> ( 

@@ -55,7 +55,7 @@ namespace GlobeSpotterAPI
         public virtual void OnFocusPointChanged(double x, double y, double z) { }
 
         /// <summary> Default implementation of OnWfsFeatureClicked. Does nothing. </summary>  
-        public void OnWfsFeatureClicked(Dictionary<string, string> feature)  {   }
+        public virtual void OnWfsFeatureClicked(Dictionary<string, string> feature)  {   }
 
         /// <summary> Default implementation of OnViewerAdded. Does nothing. </summary>  
         public virtual void OnViewerAdded(uint viewerID) { }

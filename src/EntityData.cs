@@ -126,9 +126,9 @@ namespace GlobeSpotterAPI
 
         internal LineEntityData(XmlNode data)
         {
-            // The standard deviation of the length is read from the "lineLength" property, the
-            // same node as the length itself, so StdLength always equals LineLength.
-            XmlNode xml_std = data.SelectSingleNode("descendant::property[@id=\"lineLength\"]");
+            // The standard deviation of the length is read from the "std" property, as the
+            // height entity reads its deviation.
+            XmlNode xml_std = data.SelectSingleNode("descendant::property[@id=\"std\"]");
             _stdLength = xml_std.InnerText.Equals("") ? double.NaN : Parser.xml2Double(xml_std);
             
             XmlNode xml_length = data.SelectSingleNode("descendant::property[@id=\"lineLength\"]");

@@ -197,6 +197,7 @@ namespace PanoramaViewerApi.Tests
                 Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerWindowBorderVisible, _api.GetViewerWindowBorderVisible),
                 Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerToolBarVisible, _api.GetViewerToolBarVisible),
                 Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerCompassVisible, _api.GetViewerCompassVisible),
+                Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerRotationButtonsVisible, _api.GetViewerRotationButtonsVisible),
                 Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerZoomBoxEnabled, _api.GetViewerZoomBoxEnabled),
                 Tuple.Create<Action<bool>, Func<bool>>(_api.SetViewerDetailImagesVisible, _api.GetViewerDetailImagesVisible),
             };
