@@ -45,8 +45,9 @@ namespace AxShockwaveFlashObjects
         private uint _maxViewers = AbsMaxViewers;
         private string _focusPoint = "<undefined/>";
         private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
-        /// <summary> The input each viewer opened, and its border colour. </summary>
+        /// <summary> The input each viewer opened. </summary>
         private readonly Dictionary<uint, string> _viewers = new Dictionary<uint, string>();
+        /// <summary> The border colour of each viewer. </summary>
         private readonly Dictionary<uint, string> _viewerColors = new Dictionary<uint, string>();
         private List<string> _borderColors = new List<string>();
         private int _colorsUsed;
