@@ -4,6 +4,7 @@ using System.Xml;
 using AxShockwaveFlashObjects;
 using GlobeSpotterAPI;
 using Xunit;
+using static PanoramaViewerApi.Tests.Start;
 
 namespace PanoramaViewerApi.Tests
 {
@@ -18,11 +19,6 @@ namespace PanoramaViewerApi.Tests
         public FlashCallTests()
         {
             _flash = Start.Flash(Start.Api(out _client));
-        }
-
-        private static string N(double value)
-        {
-            return "<number>" + value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "</number>";
         }
 
         private static string P(string id, string value)

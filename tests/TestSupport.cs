@@ -62,6 +62,12 @@ namespace PanoramaViewerApi.Tests
             return "<invoke name=\"" + name + "\" returntype=\"xml\"><arguments>" + arguments + "</arguments></invoke>";
         }
 
+        /// <summary> A number as the viewer exchanges it. </summary>
+        public static string N(double value)
+        {
+            return "<number>" + value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "</number>";
+        }
+
         public static XmlNode Xml(string xml)
         {
             XmlDocument document = new XmlDocument();

@@ -6,6 +6,7 @@ using System.Xml;
 using AxShockwaveFlashObjects;
 using GlobeSpotterAPI;
 using Xunit;
+using static PanoramaViewerApi.Tests.Start;
 
 namespace PanoramaViewerApi.Tests
 {
@@ -22,11 +23,6 @@ namespace PanoramaViewerApi.Tests
         {
             _api = Start.Api(out _client);
             _flash = Start.Flash(_api);
-        }
-
-        private static string N(double value)
-        {
-            return "<number>" + value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "</number>";
         }
 
         /// <summary> The requests that the action sends to the viewer. </summary>
