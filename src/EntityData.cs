@@ -79,7 +79,7 @@ namespace GlobeSpotterAPI
         {
             XmlNode xml_std = data.SelectSingleNode("descendant::property[@id=\"std\"]");
             // When std is empty its coordinates are NaN; when present the table supplies only the
-            // deviations and the base coordinates start at 0 until overwritten below.
+            // deviations and the base coordinates start as NaN until overwritten below.
             _std = xml_std.InnerText.Equals("") ? new Point3DStd(double.NaN, double.NaN, double.NaN) : new Point3DStd(Parser.xml2Table(xml_std));
 
             XmlNode xml_Tf = data.SelectSingleNode("descendant::property[@id=\"Tf\"]");

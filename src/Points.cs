@@ -136,7 +136,7 @@ namespace GlobeSpotterAPI
         }
         /// <summary> Constructor. </summary>
         public Point3DStd(Dictionary<string, string> argStd)
-            : base(0, 0, 0)
+            : base(double.NaN, double.NaN, double.NaN)
         {
             Std_x = TableUtils.GetDouble(argStd, X_NAME, double.NaN);
             Std_y = TableUtils.GetDouble(argStd, Y_NAME, double.NaN);
