@@ -1688,8 +1688,7 @@ namespace GlobeSpotterAPI
             {
                 // An empty data string decodes to zero bytes and then reaches new Bitmap(0, 0)
                 // when the size keys are missing, which throws. That error is wrapped below.
-                Bitmap bmp = CreateBitmapFromXshot( width, height, data );
-                return bmp;
+                return CreateBitmapFromXshot( width, height, data );
             } catch( Exception ex )
             {
                 // Only the last 256 characters of the base64 data are included, which keeps the

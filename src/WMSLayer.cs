@@ -95,7 +95,7 @@ namespace GlobeSpotterAPI
             xml = XMLUtil.AppendXMLProperty(xml, TN.BOOL, "tiled", tiled.ToString());
             // The packed ARGB value is written as a decimal string. An unset bgcolor (Color.Empty)
             // packs to 0.
-            xml = XMLUtil.AppendXMLProperty(xml, TN.STR, "bgcolor", Color2Uint(bgcolor).ToString(CultureInfo.InvariantCulture).ToString());
+            xml = XMLUtil.AppendXMLProperty(xml, TN.STR, "bgcolor", Color2Uint(bgcolor).ToString(CultureInfo.InvariantCulture));
             // The parameterless constructor leaves maxExtent null, so it must be assigned before
             // this call or a NullReferenceException is thrown.
             xml = XMLUtil.AppendXMLProperty(xml, TN.OBJ, "maxExtent", maxExtent.ToXMLString());
